@@ -1,7 +1,6 @@
 using System;
 using XF3.SystemBase.Common;
 using XF3.SystemWebComponent.Model;
-using XF3.Utility.Util;
 using System.Collections.Generic;
 
 namespace XF3.SystemBase
