@@ -20,4 +20,20 @@ public class DataAccessTests
         Assert.Equal(visit, rows[0]);
         Assert.Equal(visit, rows[1]);
     }
+
+
+    [Fact]
+    public void SettingsAreStoredOncePerKeyAndLoaded()
+    {
+        var dao = new SystemSettingDao(SqlServerStandIn.ConnectionString);
+        dao.SetSytstemSetting("Theme", "blue");
+        dao.SetSytstemSetting("Theme", "green");
+        string large = new string('x', 5000);
+        dao.SetLargeSytstemSetting("Notice", large);
+
+        Assert.Single(SqlServerStandIn.Rows("select SettingValue from SYS_SystemSetting where SettingKey=@P0", "Theme"));
+        var settings = dao.GetAllSystemSetting();
+        Assert.Equal("green", settings["Theme"]);
+        Assert.Equal(large, settings["Notice"]);
+    }
 }

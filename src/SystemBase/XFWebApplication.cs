@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using XF3.SystemBase.DataAccess;
 namespace XF3.SystemBase
 {
 	public class XFWebApplication 
@@ -95,6 +96,7 @@ namespace XF3.SystemBase
             appTitle = System.Configuration.ConfigurationManager.AppSettings["AppTitle"].ToString();
             appSerialNo = System.Configuration.ConfigurationManager.AppSettings["AppSerialNo"].ToString();
             powerby = System.Configuration.ConfigurationManager.AppSettings["PowerBy"].ToString();
+            systemSetting = new SystemSettingDao(connectionString).GetAllSystemSetting();
             currentStatus = "RUNNING";
         }
         /// <summary>

@@ -15,3 +15,8 @@ create table SYS_WebTrackLog (
 	AcountName nvarchar(100),
 	ExtensionData ntext
 );
+
+create table SYS_SystemSetting (
+	SettingKey nvarchar(100) not null primary key,
+	SettingValue ntext
+);
