@@ -7,7 +7,7 @@ using XF3.SystemBase.Common;
 namespace XF3.SystemBase.DataAccess
 {
 	/// <summary>
-	/// Stores and loads the system settings in SYS_SystemSetting.
+	/// Summary description for SystemSettingDao.
 	/// </summary>
 	public class SystemSettingDao:DataAccessBase
 	{
