@@ -8,6 +8,7 @@ namespace XF3.SystemBase
 		
 		#region static members
 		private static XFWebApplication instance;
+		private static readonly object instanceLock=new object();
 		#endregion
 
 
@@ -26,14 +27,17 @@ namespace XF3.SystemBase
 		{
 			get 
 			{
-				// Lazy creation with no lock, so two first requests can each build and start an
-				// instance.
-				if (instance==null)
+				// Lazy creation under a lock, so the first request builds and starts the instance
+				// and any other waits until Start has run.
+				lock (instanceLock)
 				{
-					instance=new XFWebApplication();
-					instance.Start();
+					if (instance==null)
+					{
+						instance=new XFWebApplication();
+						instance.Start();
+					}
+					return instance;
 				}
-				return instance;
 			}
 		}
 		private SortedList<string,string> systemSetting;
