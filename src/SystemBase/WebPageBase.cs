@@ -1,7 +1,6 @@
 using System;
 using XF3.SystemBase.Common;
 using XF3.SystemWebComponent.Model;
-using System.Collections.Generic;
 
 namespace XF3.SystemBase
 {
@@ -93,17 +92,14 @@ function ShowTree()
         protected bool CheckPrivilege(string moduleCode, string privilegeCode)
         {
             AppModuleMdl mdl;
-            string[] privilegeArry = null;
+            string[] privilegeArray;
 
             if (sessionState.UserTypeCode == XFConstant.USER_TYPE_ADMIN) return true;
             // Throws KeyNotFoundException when the user lacks the module.
             mdl = sessionState.UserAppModuleSortedList[moduleCode];
-            privilegeArry = mdl.UserPrivilegeList.Split(";".ToCharArray());
+            privilegeArray = mdl.UserPrivilegeList.Split(';');
 
-            List<string> tmpPrivilege = new List<string>();
-            tmpPrivilege.AddRange(privilegeArry);
-            if (tmpPrivilege.Contains(privilegeCode)) return true;
-            return false;
+            return Array.IndexOf(privilegeArray, privilegeCode) >= 0;
         }
         #endregion
     }
