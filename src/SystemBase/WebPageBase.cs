@@ -13,7 +13,7 @@ namespace XF3.SystemBase
         protected string moduleCode = "XFUNKNOWN";
         protected bool showTree = false;
         protected bool doSwitchTree = false;
-        protected string chnlCode = "N/A";
+        protected string chnlCode = XFConstant.NULL_STR;
         protected bool doTreeFilter = false;
         protected string codeFilter = "";
 
